@@ -1,0 +1,106 @@
+using UnityEngine;
+
+public class CalculateVerticiesOnClick : MonoBehaviour {
+
+	private const int InitialVerticiesCount = 0;
+	public Camera camera;
+
+	void Update () {
+
+		if (Input.GetMouseButtonDown (0))
+		{		
+
+			CheckRayCast (2);
+		}
+
+		if (Input.GetKeyDown (KeyCode.Space)) {
+
+			CalculateVerticies();
+		}
+	}
+
+	/// <summary>
+	/// Checks the ray cast.
+	/// </summary>
+	/// <param name="cameraID">Camera I.</param>
+	private void CheckRayCast(int cameraID)
+	{
+		Ray RayCamera = Camera.allCameras [cameraID].ScreenPointToRay (Input.mousePosition);
+		
+		Debug.DrawRay (RayCamera.origin, RayCamera.direction);
+		RaycastHit[] Hits = Physics.RaycastAll (RayCamera);
+		foreach (RaycastHit Hit in Hits) {
+
+			if(Hit.collider == collider )
+				CalculateVerticies();
+		}
+	}
+
+	/// <summary>
+	/// Calculates the verticies.
+	/// </summary>
+	private void CalculateVerticies()
+	{
+		GameObject[] GameObjects = FindObjectsOfType<GameObject>();
+		int VerticiesCount = InitialVerticiesCount;
+		int RenderedVerticiesCount = InitialVerticiesCount;
+
+		foreach(GameObject CurrentGameObject in GameObjects) {
+			int CurrentLayer = CurrentGameObject.layer;
+
+			if(CurrentLayer == 0) {
+				MeshFilter CurrentMeshFilter = CurrentGameObject.GetComponent<MeshFilter>();
+
+				VerticiesCount += GetVerticiesCount(CurrentMeshFilter);
+				RenderedVerticiesCount += GetVisibleVerticiesCount(CurrentMeshFilter);
+			}
+		}
+
+		Text Text = GetComponentInChildren<Text> ();
+		Text.Content = "Total: " + VerticiesCount + "Visible: " + RenderedVerticiesCount;
+	}
+
+	/// <summary>
+	/// Gets the visible verticies count.
+	/// </summary>
+	/// <returns>The visible verticies count.</returns>
+	/// <param name="filter">Filter.</param>
+	private int GetVisibleVerticiesCount(MeshFilter filter)
+	{
+		if (filter == null) 
+			return 0;
+		
+		int VerticiesCount = 0;
+		Mesh SharedMesh = filter.mesh;
+		
+		foreach(Vector3 Vertex in SharedMesh.vertices) {
+			Vector3 VertexPosition = camera.WorldToViewportPoint (filter.transform.position + Vertex);
+			
+			if (VertexPosition.x > 1.0f || VertexPosition.x < 0.0f || 
+				VertexPosition.y > 1.0f || VertexPosition.y < 0.0f) {
+				continue;
+			}
+
+			VerticiesCount++;
+		}
+
+		return VerticiesCount;
+	}
+
+	/// <summary>
+	/// Gets the verticies count.
+	/// </summary>
+	/// <returns>The verticies count.</returns>
+	/// <param name="filter">Filter.</param>
+	private int GetVerticiesCount(MeshFilter filter)
+	{
+		if (filter == null) 
+			return 0;
+
+		Mesh SharedMesh = filter.mesh;
+		return SharedMesh.vertices.Length;
+
+	}
+
+	
+}

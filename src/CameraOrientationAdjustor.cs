@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CameraOrientationAdjustor : MonoBehaviour {
+	void Start () {
+		transform.rotation = Quaternion.identity;
+	}
+}
