@@ -180,7 +180,8 @@ public class ObstacleSequenceLogicListener : MonoBehaviour
         while (ActiveQueue.Count > 0)
         {
             GameObject target = ActiveQueue.Dequeue();
-            // One object is taken per frame, so a large sequence is spread over several frames.
+            // One object is shown per frame, so a large sequence is spread over several frames.
+            target.SetActive(true);
             yield return null;
         }
 

@@ -1,0 +1,8 @@
+namespace DL {
+	public enum LoggingInterval {
+		Yearly,
+		Monthly,
+		Daily,
+		Hourly
+	}
+}
