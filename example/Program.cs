@@ -108,14 +108,7 @@ public static class Program {
 	}
 
 	static void BuildMainMenu () {
-		GameObject wrapper = Make("DiveCameraWrapper");
-		wrapper.tag = "MainCameraWrapper";
-		GameObject head = Make("Head", wrapper.transform);
-		head.tag = "MainCamera";
-		head.AddComponent<Camera>();
-		head.AddComponent<JayCombatCamera>().Passive = false;
-		head.AddComponent<GazeLogicListener>();
-		((MainMenuStage)MakeStage<MainMenuStage, MainMenuLogic>()).DiveCameraWrapper = wrapper;
+		((MainMenuStage)MakeStage<MainMenuStage, MainMenuLogic>()).DiveCameraWrapper = MakeHead("DiveCameraWrapper").transform.parent.gameObject;
 
 		GameObject selection = Make("CharacterSelection");
 		selection.AddComponent<CharacterSelection>().characterStand = Make("Stand", null, 0, -2, 8);
@@ -173,17 +166,23 @@ public static class Program {
 	}
 
 	static GameObject BuildCamera (string name) {
-		GameObject wrapper = Make(name);
+		GameObject head = MakeHead(name);
+		head.AddComponent<FollowCamera>().offset = new Vector3(0, 0.5f, -2);
+		MotionProgressBar bar = Make("MotionBar", head.transform).AddComponent<MotionProgressBar>();
+		MakeBar(bar, null);
+		bar.message = "MainMenu";
+		return head.transform.parent.gameObject;
+	}
+
+	// A wrapper around the head camera, which the gyro turns and whose gaze picks things.
+	static GameObject MakeHead (string wrapperName) {
+		GameObject wrapper = Make(wrapperName);
 		wrapper.tag = "MainCameraWrapper";
 		GameObject head = Make("Head", wrapper.transform);
 		head.tag = "MainCamera";
 		head.AddComponent<Camera>();
 		head.AddComponent<JayCombatCamera>().Passive = false;
 		head.AddComponent<GazeLogicListener>();
-		head.AddComponent<FollowCamera>().offset = new Vector3(0, 0.5f, -2);
-		MotionProgressBar bar = Make("MotionBar", head.transform).AddComponent<MotionProgressBar>();
-		MakeBar(bar, null);
-		bar.message = "MainMenu";
-		return wrapper;
+		return head;
 	}
 }

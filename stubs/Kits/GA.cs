@@ -4,7 +4,7 @@ using System.Globalization;
 using UnityEngine;
 
 public static class GA {
-	// Host-side, not the service's API: every design event (name, value) in order.
+	// Host-side, not the service's API: the design events, in order.
 	public static List<KeyValuePair<string, float?>> Events = new List<KeyValuePair<string, float?>>();
 
 	public static class API {

@@ -75,7 +75,6 @@ public class InvGameItem {
 public class InvDatabase : MonoBehaviour {
 	public List<InvBaseItem> items = new List<InvBaseItem>();
 
-	// Searches the items of every database in the scene.
 	public static InvBaseItem FindByID (int id) {
 		foreach (InvDatabase db in FindObjectsOfType<InvDatabase>()) {
 			InvBaseItem item = db.items.Find(i => i.id16 == id);
@@ -88,7 +87,7 @@ public class InvDatabase : MonoBehaviour {
 public class InvEquipment : MonoBehaviour {
 	public List<InvGameItem> equippedItems = new List<InvGameItem>();
 
-	// One item per base item: returns the one replaced, or null.
+	// One per base item; returns the one replaced
 	public InvGameItem Equip (InvGameItem item) {
 		int i = equippedItems.FindIndex(e => e.baseItemID == item.baseItemID);
 		if (i < 0) {

@@ -11,10 +11,7 @@ namespace UnityEngine {
 	}
 
 	public class Animator : Behaviour {
-		class State {
-			public string name, next;
-			public float length;
-		}
+		class State { public string name, next; public float length; }
 
 		List<State> states = new List<State>();
 		List<string[]> transitions = new List<string[]>(); // from, trigger, to
@@ -29,15 +26,13 @@ namespace UnityEngine {
 			if (current == null) current = states[0];
 		}
 
-		// Host-side, not Unity API: in state from, a set trigger moves to state to.
+		// Host-side, not Unity API: trigger moves state from to state to.
 		public void AddTransition (string from, string trigger, string to) {
 			transitions.Add(new[] { from, trigger, to });
 		}
 
 		public void SetTrigger (string name) { triggers.Add(name); }
-
 		public void ResetTrigger (string name) { triggers.Remove(name); }
-
 		public void SetBool (string name, bool value) { bools[name] = value; }
 
 		public bool GetBool (string name) {
@@ -45,7 +40,7 @@ namespace UnityEngine {
 			return bools.TryGetValue(name, out value) && value;
 		}
 
-		// FNV-1a of the name.
+		// FNV-1a
 		public static int StringToHash (string name) {
 			uint h = 2166136261;
 			foreach (char c in name) h = (h ^ c) * 16777619;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: audio clips and sources (silent; playback time advances).
+// Stand-in for the Unity engine: audio clips and sources (silent).
 using System.Collections.Generic;
 
 namespace UnityEngine {

@@ -1,23 +1,20 @@
 // Stand-in for the Unity engine: cameras, their projection and screen/viewport mapping.
-using System.Collections.Generic;
-
 namespace UnityEngine {
 	public class Camera : Behaviour {
 		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		float setAspect;
-		bool aspectSet, projectionSet;
-		Matrix4x4 setProjection;
+		float? setAspect;
+		Matrix4x4? setProjection;
 
 		public float aspect {
-			get { return aspectSet ? setAspect : Screen.width * rect.width / (Screen.height * rect.height); }
-			set { setAspect = value; aspectSet = true; }
+			get { return setAspect ?? Screen.width * rect.width / (Screen.height * rect.height); }
+			set { setAspect = value; }
 		}
 
 		// Unity's (OpenGL) perspective matrix unless one was set.
 		public Matrix4x4 projectionMatrix {
 			get {
-				if (projectionSet) return setProjection;
+				if (setProjection.HasValue) return setProjection.Value;
 				Matrix4x4 p = new Matrix4x4();
 				float f = 1 / Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2), n = nearClipPlane, r = farClipPlane;
 				p[0, 0] = f / aspect;
@@ -27,7 +24,7 @@ namespace UnityEngine {
 				p[3, 2] = -1;
 				return p;
 			}
-			set { setProjection = value; projectionSet = true; }
+			set { setProjection = value; }
 		}
 
 		public static Camera main {
@@ -40,7 +37,7 @@ namespace UnityEngine {
 		}
 
 		public static Camera[] allCameras {
-			get { return new List<Camera>(FindObjectsOfType<Camera>()).FindAll(c => c.enabled).ToArray(); }
+			get { return System.Array.FindAll(FindObjectsOfType<Camera>(), c => c.enabled); }
 		}
 
 		public Vector3 WorldToViewportPoint (Vector3 position) {
@@ -50,7 +47,7 @@ namespace UnityEngine {
 			return new Vector3((Clip(p, 0, l) / w + 1) / 2, (Clip(p, 1, l) / w + 1) / 2, l.z);
 		}
 
-		// Row r of the projection applied to the view-space point (x, y, -z, 1).
+		// Row r of P times (x, y, -z, 1)
 		static float Clip (Matrix4x4 p, int r, Vector3 l) { return p[r, 0] * l.x + p[r, 1] * l.y - p[r, 2] * l.z + p[r, 3]; }
 
 		public Vector3 WorldToScreenPoint (Vector3 position) {

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: meshes, renderers, materials, sprites and text meshes.
 namespace UnityEngine {
 	public class Mesh : Object {
-		// Arrays are copied on get and set, as in Unity, so an Instantiate copy may share them.
+		// Copied on get and set (as Unity does), so copies may share them
 		Vector3[] mVertices = new Vector3[0], mNormals = new Vector3[0];
 		Vector2[] mUv = new Vector2[0];
 		int[] mTriangles = new int[0];
@@ -9,7 +9,6 @@ namespace UnityEngine {
 		public Bounds bounds;
 
 		static T[] Dup<T> (T[] a) { return a == null ? new T[0] : (T[])a.Clone(); }
-
 		public Vector3[] vertices { get { return Dup(mVertices); } set { mVertices = Dup(value); } }
 		public Vector3[] normals { get { return Dup(mNormals); } set { mNormals = Dup(value); } }
 		public Vector2[] uv { get { return Dup(mUv); } set { mUv = Dup(value); } }
@@ -20,7 +19,7 @@ namespace UnityEngine {
 			set { mTriangles = Dup(value); RecalculateBounds(); }
 		}
 
-		// Per vertex: sum of its triangles' area-weighted normals (clockwise is the front)
+		// Area-weighted; clockwise is the front
 		public void RecalculateNormals () {
 			Vector3[] n = new Vector3[mVertices.Length];
 			for (int i = 0; i + 2 < mTriangles.Length; i += 3) {
@@ -107,7 +106,7 @@ namespace UnityEngine {
 	public class Sprite : Object { }
 
 	public class TextMesh : Component {
-		public string text = "";
+		public string text;
 		public Color color = Color.white;
 	}
 }

@@ -36,7 +36,7 @@ namespace UnityEngine {
 			return Cast(ray.origin, ray.direction, maxDistance, layerMask).ToArray();
 		}
 
-		// Slab test in each box's local space (rotation and scale count); t is world distance. Nearest first.
+		// Slab test in box space; t is world distance. Nearest first.
 		static List<RaycastHit> Cast (Vector3 origin, Vector3 dir, float maxDistance, int layerMask) {
 			List<RaycastHit> hits = new List<RaycastHit>();
 			dir = dir.normalized;

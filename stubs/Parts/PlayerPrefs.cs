@@ -9,7 +9,7 @@ namespace UnityEngine {
 		static Dictionary<string, object> prefs;
 		static string loadedFrom;
 
-		// Loaded lazily, and again whenever persistentDataPath changed. Lines: key, i or f, value (tab-separated).
+		// Loaded lazily, again when persistentDataPath changed. Lines: key, i|f, value
 		static Dictionary<string, object> Prefs {
 			get {
 				string dir = Application.persistentDataPath, file = Path.Combine(dir, "PlayerPrefs.txt");
@@ -41,11 +41,8 @@ namespace UnityEngine {
 		}
 
 		public static void SetInt (string key, int value) { Set(key, value); }
-
 		public static void SetFloat (string key, float value) { Set(key, value); }
-
 		public static bool HasKey (string key) { return Prefs.ContainsKey(key); }
-
 		public static void DeleteKey (string key) { if (Prefs.Remove(key)) Save(); }
 
 		public static void DeleteAll () {
