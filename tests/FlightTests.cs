@@ -62,7 +62,7 @@ public class FlightTests {
 		DefaultLamper d = Fly<DefaultLamper>(new Vector3(1, 1, 0), l => l.transform.position = new Vector3(2, 0, 0));
 		Assert.Equal(2.546f, At(d).x, 3);
 		Assert.Equal(2.137f, At(d).y, 3);
-		Assert.Equal(2.4837f, At(Fly<DefaultLamper>(Vector3.forward, l => Wall(0, 3, 6, 0.2f))).z, 3);
+		Assert.Equal(2.484f, At(Fly<DefaultLamper>(Vector3.forward, l => Wall(0, 3, 6, 0.2f))).z, 3);
 		Assert.Equal(5.01f, At(Fly<DefaultLamper>(Vector3.forward, l => Wall(0, 3, 6, 0.2f).tag = "Exit")).z, 2);
 		Assert.Equal(5.01f, At(Fly<DefaultLamper>(Vector3.forward, l => Wall(0, 3, 6, 0.2f, "Default"))).z, 2);
 		d = Fly<DefaultLamper>(Vector3.forward, l => Wall(0, 3, 20, 0.2f).transform.rotation = Quaternion.Euler(0, 45, 0));
@@ -81,7 +81,8 @@ public class FlightTests {
 		Assert.Equal(Vector3.zero, At(d));
 		Assert.Equal(0, gm.distance);
 		LookLamper k = Fly<LookLamper>(Vector3.right, l => gm.caughtInWeb = true);
-		Assert.Equal(Vector3.zero, At(k) + At(k.CameraHolder.transform));
+		Assert.Equal(Vector3.zero, At(k));
+		Assert.Equal(Vector3.zero, At(k.CameraHolder.transform));
 		Assert.Equal(5, k.ForwardSpeed);
 		Assert.Equal(0, gm.distance);
 	}
@@ -159,7 +160,7 @@ public class FlightTests {
 		Transform t = c.transform;
 		Mesh mesh = new Mesh();
 		mesh.vertices = new[] { new Vector3(-1, -1, -1), new Vector3(1, 1, 1) };
-		mesh.triangles = new[] { 0, 1, 0 };
+		mesh.RecalculateBounds();
 		GameObject shape = Go("Shape", 0, 0, 0, t);
 		shape.AddComponent<MeshFilter>().sharedMesh = mesh;
 		shape.AddComponent<MeshRenderer>();
