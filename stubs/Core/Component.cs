@@ -75,10 +75,6 @@ namespace UnityEngine {
 			c.Advance();
 			return c;
 		}
-
-		public void StopAllCoroutines () {
-			World.coroutines.RemoveAll(c => c.owner == this);
-		}
 	}
 
 	public class YieldInstruction {

@@ -40,11 +40,6 @@ namespace UnityEngine {
 			set { localScl = value; }
 		}
 
-		public Vector3 localEulerAngles {
-			get { return localRot.eulerAngles; }
-			set { localRot = Quaternion.Euler(value); }
-		}
-
 		public Vector3 position {
 			get { return parentTransform == null ? localPos : parentTransform.TransformPoint(localPos); }
 			set { localPos = parentTransform == null ? value : parentTransform.InverseTransformPoint(value); }
@@ -118,14 +113,6 @@ namespace UnityEngine {
 			}
 			Vector3 local = Quaternion.Inverse(localRot) * (point - localPos);
 			return new Vector3(local.x / localScl.x, local.y / localScl.y, local.z / localScl.z);
-		}
-
-		public Vector3 TransformDirection (Vector3 direction) {
-			return rotation * direction;
-		}
-
-		public Vector3 InverseTransformDirection (Vector3 direction) {
-			return Quaternion.Inverse(rotation) * direction;
 		}
 
 		public void RotateAround (Vector3 point, Vector3 axis, float angle) {

@@ -9,7 +9,9 @@ public static class GA {
 
 	public static class API {
 		public static class Design {
-			public static void NewEvent (string eventName) { NewEvent(eventName, null); }
+			public static void NewEvent (string eventName) {
+				NewEvent(eventName, null);
+			}
 
 			public static void NewEvent (string eventName, float? eventValue) {
 				Events.Add(new KeyValuePair<string, float?>(eventName, eventValue));

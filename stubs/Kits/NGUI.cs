@@ -20,8 +20,11 @@ public class TweenAlpha : MonoBehaviour {
 
 	public static TweenAlpha Begin (GameObject go, float duration, float alpha) {
 		TweenAlpha t = go.GetComponent<TweenAlpha>();
-		if (t == null) t = go.AddComponent<TweenAlpha>();
-		t.from = t.value = go.renderer != null ? go.renderer.material.color.a : t.value;
+		if (t == null) {
+			t = go.AddComponent<TweenAlpha>();
+		}
+		t.value = go.renderer != null ? go.renderer.material.color.a : t.value;
+		t.from = t.value;
 		t.to = alpha;
 		t.duration = duration;
 		t.elapsed = 0;
@@ -43,24 +46,28 @@ public class TweenAlpha : MonoBehaviour {
 			enabled = false;
 			List<System.Action> done = new List<System.Action>(onFinished);
 			onFinished.Clear();
-			foreach (System.Action a in done) a();
+			foreach (System.Action a in done) {
+				a();
+			}
 		}
 	}
 }
 
 public static class NGUITools {
 	// Both ends included.
-	public static int RandomRange (int min, int max) { return min >= max ? min : Random.Range(min, max + 1); }
+	public static int RandomRange (int min, int max) {
+		return min >= max ? min : Random.Range(min, max + 1);
+	}
 }
 
 public class InvBaseItem {
 	public int id16;
-	public string name;
 	public int minItemLevel = 1, maxItemLevel = 50;
 }
 
 public class InvGameItem {
-	public enum Quality { }
+	public enum Quality {
+	}
 
 	public Quality quality;
 	public int itemLevel = 1, baseItemID;
@@ -78,7 +85,9 @@ public class InvDatabase : MonoBehaviour {
 	public static InvBaseItem FindByID (int id) {
 		foreach (InvDatabase db in FindObjectsOfType<InvDatabase>()) {
 			InvBaseItem item = db.items.Find(i => i.id16 == id);
-			if (item != null) return item;
+			if (item != null) {
+				return item;
+			}
 		}
 		return null;
 	}

@@ -5,6 +5,8 @@ namespace ParticlePlayground {
 	public class PlaygroundParticlesC : MonoBehaviour {
 		public bool emit;
 
-		public void Emit (bool setEmission) { emit = setEmission; }
+		public void Emit (bool setEmission) {
+			emit = setEmission;
+		}
 	}
 }

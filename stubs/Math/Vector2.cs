@@ -2,9 +2,9 @@
 namespace UnityEngine {
 	public struct Vector2 {
 		public float x, y;
-		public Vector2 (float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 zero => new Vector2(0, 0);
-		public float magnitude => System.MathF.Sqrt(x * x + y * y);
-		public override string ToString () => $"({Mathf.F(x, 1)}, {Mathf.F(y, 1)})";
+
+		public override string ToString () {
+			return "(" + Mathf.F(x, 1) + ", " + Mathf.F(y, 1) + ")";
+		}
 	}
 }

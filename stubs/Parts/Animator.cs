@@ -7,11 +7,16 @@ namespace UnityEngine {
 		public int nameHash;
 		public float normalizedTime;
 
-		public bool IsName (string name) { return this.name != null && (name == this.name || name == "Base Layer." + this.name); }
+		public bool IsName (string name) {
+			return this.name != null && (name == this.name || name == "Base Layer." + this.name);
+		}
 	}
 
 	public class Animator : Behaviour {
-		class State { public string name, next; public float length; }
+		class State {
+			public string name, next;
+			public float length;
+		}
 
 		List<State> states = new List<State>();
 		List<string[]> transitions = new List<string[]>(); // from, trigger, to
@@ -23,17 +28,23 @@ namespace UnityEngine {
 		// Host-side, not Unity API: the level gives the states; the first added is the entry.
 		public void AddState (string name, float length = 0, string next = null) {
 			states.Add(new State { name = name, length = length, next = next });
-			if (current == null) current = states[0];
+			if (current == null) {
+				current = states[0];
+			}
 		}
 
 		// Host-side, not Unity API: trigger moves state from to state to.
 		public void AddTransition (string from, string trigger, string to) {
-			transitions.Add(new[] { from, trigger, to });
+			transitions.Add(new string[] { from, trigger, to });
 		}
 
-		public void SetTrigger (string name) { triggers.Add(name); }
-		public void ResetTrigger (string name) { triggers.Remove(name); }
-		public void SetBool (string name, bool value) { bools[name] = value; }
+		public void SetTrigger (string name) {
+			triggers.Add(name);
+		}
+
+		public void SetBool (string name, bool value) {
+			bools[name] = value;
+		}
 
 		public bool GetBool (string name) {
 			bool value;
@@ -43,7 +54,9 @@ namespace UnityEngine {
 		// FNV-1a
 		public static int StringToHash (string name) {
 			uint h = 2166136261;
-			foreach (char c in name) h = (h ^ c) * 16777619;
+			foreach (char c in name) {
+				h = (h ^ c) * 16777619;
+			}
 			return (int)h;
 		}
 
@@ -59,7 +72,9 @@ namespace UnityEngine {
 
 		// At most one move a frame: a set trigger (consumed), else the end of a timed state.
 		internal override void Tick (float deltaTime) {
-			if (current == null) return;
+			if (current == null) {
+				return;
+			}
 			time += deltaTime;
 			foreach (string[] t in transitions) {
 				if (t[0] == current.name && triggers.Remove(t[1])) {
@@ -67,7 +82,9 @@ namespace UnityEngine {
 					return;
 				}
 			}
-			if (current.length > 0 && time >= current.length && current.next != null) Move(current.next);
+			if (current.length > 0 && time >= current.length && current.next != null) {
+				Move(current.next);
+			}
 		}
 
 		void Move (string name) {

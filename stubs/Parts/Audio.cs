@@ -5,8 +5,6 @@ namespace UnityEngine {
 	public class AudioClip : Object {
 		public int samples, channels, frequency;
 
-		public float length { get { return frequency > 0 ? (float)samples / frequency : 0; } }
-
 		public static AudioClip Create (string name, int lengthSamples, int channels, int frequency, bool stream) {
 			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
 		}
@@ -18,13 +16,19 @@ namespace UnityEngine {
 		public bool loop, playOnAwake = true;
 		// Host-side, not Unity API: every clip PlayOneShot played, in order.
 		public List<AudioClip> oneShots = new List<AudioClip>();
-		public bool isPlaying { get; private set; }
 		double position;
 
-		public int timeSamples { get { return (int)position; } set { position = value; } }
+		public bool isPlaying { get; private set; }
+
+		public int timeSamples {
+			get { return (int)position; }
+			set { position = value; }
+		}
 
 		public void Play () {
-			if (isPlaying) position = 0;
+			if (isPlaying) {
+				position = 0;
+			}
 			isPlaying = clip != null;
 		}
 
@@ -33,18 +37,27 @@ namespace UnityEngine {
 			position = 0;
 		}
 
-		public void PlayOneShot (AudioClip clip, float volumeScale = 1) { if (clip != null) oneShots.Add(clip); }
+		public void PlayOneShot (AudioClip clip, float volumeScale = 1) {
+			if (clip != null) {
+				oneShots.Add(clip);
+			}
+		}
 
 		internal override void Tick (float deltaTime) {
-			if (!isPlaying) return;
+			if (!isPlaying) {
+				return;
+			}
 			if (clip == null || clip.samples <= 0) {
 				Stop();
 				return;
 			}
 			position += deltaTime * clip.frequency;
 			if (position >= clip.samples) {
-				if (loop) position %= clip.samples;
-				else Stop();
+				if (loop) {
+					position %= clip.samples;
+				} else {
+					Stop();
+				}
 			}
 		}
 	}

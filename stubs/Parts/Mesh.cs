@@ -8,15 +8,32 @@ namespace UnityEngine {
 		internal MeshFilter owner;
 		public Bounds bounds;
 
-		static T[] Dup<T> (T[] a) { return a == null ? new T[0] : (T[])a.Clone(); }
-		public Vector3[] vertices { get { return Dup(mVertices); } set { mVertices = Dup(value); } }
-		public Vector3[] normals { get { return Dup(mNormals); } set { mNormals = Dup(value); } }
-		public Vector2[] uv { get { return Dup(mUv); } set { mUv = Dup(value); } }
+		static T[] Dup<T> (T[] a) {
+			return a == null ? new T[0] : (T[])a.Clone();
+		}
+
+		public Vector3[] vertices {
+			get { return Dup(mVertices); }
+			set { mVertices = Dup(value); }
+		}
+
+		public Vector3[] normals {
+			get { return Dup(mNormals); }
+			set { mNormals = Dup(value); }
+		}
+
+		public Vector2[] uv {
+			get { return Dup(mUv); }
+			set { mUv = Dup(value); }
+		}
 
 		// Assigning triangles recalculates the bounds, as in Unity.
 		public int[] triangles {
 			get { return Dup(mTriangles); }
-			set { mTriangles = Dup(value); RecalculateBounds(); }
+			set {
+				mTriangles = Dup(value);
+				RecalculateBounds();
+			}
 		}
 
 		// Area-weighted; clockwise is the front
@@ -25,19 +42,26 @@ namespace UnityEngine {
 			for (int i = 0; i + 2 < mTriangles.Length; i += 3) {
 				int a = mTriangles[i], b = mTriangles[i + 1], c = mTriangles[i + 2];
 				Vector3 f = Vector3.Cross(mVertices[b] - mVertices[a], mVertices[c] - mVertices[a]);
-				n[a] += f; n[b] += f; n[c] += f;
+				n[a] += f;
+				n[b] += f;
+				n[c] += f;
 			}
-			for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
+			for (int i = 0; i < n.Length; i++) {
+				n[i] = n[i].normalized;
+			}
 			mNormals = n;
 		}
 
 		public void RecalculateBounds () {
 			bounds = new Bounds(mVertices.Length > 0 ? mVertices[0] : Vector3.zero, Vector3.zero);
-			foreach (Vector3 v in mVertices) bounds.Encapsulate(v);
+			foreach (Vector3 v in mVertices) {
+				bounds.Encapsulate(v);
+			}
 		}
 
 		// Editor-side: nothing to do
-		public void Optimize () { }
+		public void Optimize () {
+		}
 	}
 
 	public class MeshFilter : Component {
@@ -56,7 +80,6 @@ namespace UnityEngine {
 	}
 
 	public class Renderer : Component {
-		public bool enabled = true;
 		public Material sharedMaterial;
 
 		// First read: its own copy (a new one when none).
@@ -76,8 +99,11 @@ namespace UnityEngine {
 		public Bounds bounds {
 			get {
 				MeshFilter f = GetComponent<MeshFilter>();
-				if (f == null || f.sharedMesh == null) return new Bounds(transform.position, Vector3.zero);
-				Bounds m = f.sharedMesh.bounds, b = new Bounds(transform.TransformPoint(m.min), Vector3.zero);
+				if (f == null || f.sharedMesh == null) {
+					return new Bounds(transform.position, Vector3.zero);
+				}
+				Bounds m = f.sharedMesh.bounds;
+				Bounds b = new Bounds(transform.TransformPoint(m.min), Vector3.zero);
 				for (int i = 1; i < 8; i++) {
 					b.Encapsulate(transform.TransformPoint(m.center + Vector3.Scale(m.extents, new Vector3((i & 1) * 2 - 1, (i & 2) - 1, (i & 4) / 2 - 1))));
 				}
@@ -86,24 +112,21 @@ namespace UnityEngine {
 		}
 	}
 
-	public class MeshRenderer : Renderer { }
+	public class MeshRenderer : Renderer {
+	}
 
 	public class Material : Object {
 		public Color color = Color.white;
 		public int renderQueue;
 		internal Renderer owner;
-
-		public Material () { }
-
-		public Material (Material source) {
-			color = source.color;
-			renderQueue = source.renderQueue;
-		}
 	}
 
-	public class SpriteRenderer : Renderer { public Sprite sprite; }
+	public class SpriteRenderer : Renderer {
+		public Sprite sprite;
+	}
 
-	public class Sprite : Object { }
+	public class Sprite : Object {
+	}
 
 	public class TextMesh : Component {
 		public string text;

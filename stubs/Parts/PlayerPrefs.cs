@@ -12,13 +12,16 @@ namespace UnityEngine {
 		// Loaded lazily, again when persistentDataPath changed. Lines: key, i|f, value
 		static Dictionary<string, object> Prefs {
 			get {
-				string dir = Application.persistentDataPath, file = Path.Combine(dir, "PlayerPrefs.txt");
+				string dir = Application.persistentDataPath;
+				string file = Path.Combine(dir, "PlayerPrefs.txt");
 				if (prefs == null || loadedFrom != dir) {
 					prefs = new Dictionary<string, object>();
 					loadedFrom = dir;
 					foreach (string line in File.Exists(file) ? File.ReadAllLines(file) : new string[0]) {
 						string[] p = line.Split('\t');
-						if (p.Length == 3) prefs[p[0]] = p[1] == "f" ? (object)float.Parse(p[2], inv) : int.Parse(p[2], inv);
+						if (p.Length == 3) {
+							prefs[p[0]] = p[1] == "f" ? (object)float.Parse(p[2], inv) : int.Parse(p[2], inv);
+						}
 					}
 				}
 				return prefs;
@@ -40,14 +43,22 @@ namespace UnityEngine {
 			Save();
 		}
 
-		public static void SetInt (string key, int value) { Set(key, value); }
-		public static void SetFloat (string key, float value) { Set(key, value); }
-		public static bool HasKey (string key) { return Prefs.ContainsKey(key); }
-		public static void DeleteKey (string key) { if (Prefs.Remove(key)) Save(); }
+		public static void SetInt (string key, int value) {
+			Set(key, value);
+		}
 
-		public static void DeleteAll () {
-			Prefs.Clear();
-			Save();
+		public static void SetFloat (string key, float value) {
+			Set(key, value);
+		}
+
+		public static bool HasKey (string key) {
+			return Prefs.ContainsKey(key);
+		}
+
+		public static void DeleteKey (string key) {
+			if (Prefs.Remove(key)) {
+				Save();
+			}
 		}
 
 		public static void Save () {
