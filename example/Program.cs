@@ -40,6 +40,9 @@ public static class Program {
 				LookAt(GameObject.Find(chosen == choice ? "StartCollider" : choice + "Collider").transform.position);
 			} else if (level == "Gameplay") {
 				float t = Time.time - entered;
+				if ((int)t != (int)(t - Time.deltaTime)) {
+					Console.WriteLine("Distance: " + GameManager.instance.distance);
+				}
 				Turn(t < 4 ? Quaternion.Euler(0, 30 * Mathf.Sin(t * 2), 0) : Quaternion.Euler(-60, 0, 0));
 			}
 			Host.Frame();
