@@ -56,6 +56,7 @@ public static class Program {
 		Host.Level("Logo", BuildLogo);
 		Host.Level("MainMenu", BuildMainMenu);
 		Host.Level("Gameplay", BuildGameplay);
+		Host.Level("Loading", () => MakeStage<LoadingStage, LoadingLogic>());
 		foreach (string name in Lampers) {
 			string lamper = name;
 			Host.Prefab("Prefabs/Lampers/" + lamper, () => BuildLamper(lamper));

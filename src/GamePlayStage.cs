@@ -17,7 +17,8 @@ public class GamePlayStage : Stage {
         get {
             Dictionary<string, object> terminationInfo = new Dictionary<string, object>();
             terminationInfo["Selected"] = GameObject.FindGameObjectWithTag("Player").name;
-            terminationInfo["Next"] = destination;
+            terminationInfo["Next"] = loadingScene;
+            terminationInfo["Destination"] = destination;
             terminationInfo["Character"] = character;
             terminationInfo["Camera"] = camera;
             terminationInfo["StartRotation"] = GameObject.FindGameObjectWithTag("MainCameraWrapper").transform.rotation;

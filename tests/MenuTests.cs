@@ -80,9 +80,22 @@ public class MenuTests {
 		Assert.Same(gm.player, gm.DiveCamera.GetComponent<ICamera>().Target);
 		Catch();
 		Program.Turn(Quaternion.Euler(-60, 0, 0));
+		Until("Loading");
+		Assert.Equal("MainMenu", ended["Destination"]);
+		Assert.Same(Res("Lampers/LamperLook"), ended["Character"]);
+	}
+
+	// The motion bar's choice goes through Loading on to the level chosen, with the same character and camera.
+	[Fact]
+	public void Loading () {
+		Play();
+		Catch();
+		Program.Turn(Quaternion.Euler(-60, 0, 0));
+		Until("Loading");
 		Until("MainMenu");
 		Assert.Equal("MainMenu", ended["Next"]);
 		Assert.Same(Res("Lampers/LamperLook"), ended["Character"]);
+		Assert.Same(Res("Cameras/LamperLookCamera"), ended["Camera"]);
 		Assert.True(Quaternion.Euler(0, 20, 0) == GameObject.FindGameObjectWithTag("MainCameraWrapper").transform.rotation);
 		Host.Frame();
 		Assert.Equal("LamperLook(Clone)", Stand());

@@ -113,23 +113,6 @@ public class StageFlowTests {
 	}
 
 	[Fact]
-	public void Loading () {
-		TestWorld.Game("Logo");
-		Level<LoadingStage, LoadingLogic>("Loading");
-		LogoStage logo = Object.FindObjectOfType<LogoStage>();
-		logo.NextStage = "Loading";
-		logo.StageTerminateEvent += info => {
-			info["Destination"] = "MainMenu";
-			info["StartRotation"] = Quaternion.Euler(0, 90, 0);
-		};
-		RunLevel();
-		Assert.Contains("Loading:Action:Start", Reported());
-		RunLevel();
-		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Assert.Equal(90, GameObject.FindGameObjectWithTag("MainCameraWrapper").transform.eulerAngles.y, 3);
-	}
-
-	[Fact]
 	public void Analytics () {
 		TestWorld.Game("Logo");
 		DL.DeLogger.DisplayDebugBox = true;
