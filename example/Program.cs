@@ -171,7 +171,12 @@ public static class Program {
 
 	static GameObject BuildCamera (string name) {
 		GameObject head = MakeHead(name);
-		head.AddComponent<FollowCamera>().offset = new Vector3(0, 0.5f, -2);
+		// LookLamper carries its camera holder itself; DefaultLamper's camera follows it.
+		if (name == "LamperLookCamera") {
+			head.AddComponent<ICamera>();
+		} else {
+			head.AddComponent<FollowCamera>().offset = new Vector3(0, 0.5f, -2);
+		}
 		MotionProgressBar bar = Make("MotionBar", head.transform).AddComponent<MotionProgressBar>();
 		MakeBar(bar, null);
 		bar.message = "MainMenu";

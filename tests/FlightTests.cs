@@ -51,10 +51,22 @@ public class FlightTests {
 		Assert.Equal(5.025f, d.ForwardSpeed, 3);
 		Assert.Equal(At(d) + cam.offset, At(cam));
 
-		LookLamper l = Fly<LookLamper>(Vector3.forward);
-		Assert.Equal(5.01f, At(l.CameraHolder.transform).z, 2);
+		// LookLamper as the game pairs it with its camera: it stays between the tunnel's walls.
+		TestWorld.Game("Gameplay");
+		gm = Go("GM").AddComponent<GameManager>();
+		Object.FindObjectOfType<Stage>().Initiate(new Dictionary<string, object> {
+			{ "Character", Resources.Load<GameObject>("Prefabs/Lampers/LamperLook") },
+			{ "Camera", Resources.Load<GameObject>("Prefabs/Cameras/LamperLookCamera") },
+			{ "StartRotation", Quaternion.identity } });
+		Program.Turn(Quaternion.Euler(-20, 30, 0));
+		LookLamper l = gm.player.GetComponent<LookLamper>();
+		for (int i = 0; i < 180; i++) {
+			Host.Frame();
+			Assert.True(Mathf.Abs(At(l).x) < 3 && Mathf.Abs(At(l).y) < 3, "left the tunnel at " + At(l));
+		}
+		Assert.Equal(15.11f, At(l.CameraHolder.transform).z, 2);
 		Assert.Equal(2, At(l).z - At(l.CameraHolder.transform).z, 3);
-		Assert.Equal(5, gm.distance);
+		Assert.Equal(15, gm.distance);
 	}
 
 	[Fact]
