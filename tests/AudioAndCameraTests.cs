@@ -22,7 +22,10 @@ public class AudioAndCameraTests {
 
 	static MenuMusicPlayer Music () {
 		Add<AudioManager>("am");
-		return Add<AudioSource>("music").gameObject.AddComponent<MenuMusicPlayer>();
+		AudioSource source = Add<AudioSource>("music");
+		source.clip = Clip();
+		source.loop = true;
+		return source.gameObject.AddComponent<MenuMusicPlayer>();
 	}
 
 	[Fact]
@@ -40,6 +43,7 @@ public class AudioAndCameraTests {
 		Host.Run(1);
 		s.PlaySound("hit");
 		Assert.True(s.audio.oneShots[0] == a && SoundManager.deadSound.name == "coin");
+		Assert.True(music.audio.isPlaying);
 		Assert.InRange(music.audio.volume, 0.1f, 0.9f);
 		AudioManager.instance.SwitchSongs(a);
 		Host.Run(4);

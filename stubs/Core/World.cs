@@ -41,13 +41,22 @@ namespace UnityEngine {
 			}
 		}
 
-		// Brings the scripts of go's hierarchy in line with its active state: Awake, OnEnable, OnDisable.
+		// Brings the scripts of go's hierarchy in line with its active state: Awake, OnEnable, OnDisable;
+		// an audio source with playOnAwake starts its clip the first time it is active.
 		internal static void Refresh (GameObject go) {
 			if (go == null || go.asset || buildingLevel) {
 				return;
 			}
 			foreach (GameObject g in Tree(go).ToArray()) {
 				bool active = g.activeInHierarchy;
+				foreach (AudioSource source in g.components.OfType<AudioSource>()) {
+					if (active && source.enabled && !source.awoken) {
+						source.awoken = true;
+						if (source.playOnAwake) {
+							source.Play();
+						}
+					}
+				}
 				foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray()) {
 					if (mb.destroyed) {
 						continue;
