@@ -74,7 +74,7 @@ public class CalculateVerticiesOnClick : MonoBehaviour {
 		Mesh SharedMesh = filter.mesh;
 		
 		foreach(Vector3 Vertex in SharedMesh.vertices) {
-			Vector3 VertexPosition = camera.WorldToViewportPoint (filter.transform.position + Vertex);
+			Vector3 VertexPosition = camera.WorldToViewportPoint (filter.transform.TransformPoint (Vertex));
 			
 			if (VertexPosition.x > 1.0f || VertexPosition.x < 0.0f || 
 				VertexPosition.y > 1.0f || VertexPosition.y < 0.0f) {

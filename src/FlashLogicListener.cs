@@ -92,6 +92,6 @@ public class FlashLogicListener : LogicListener {
 	}
 	
 	private void FadeOut (FadeHelper.FadeHelperCallback cb = null, bool destroyTweenAlpha = true) {
-		FadeHelper.FadeIn(this.gameObject, this.FadeInSpeed, cb, destroyTweenAlpha);
+		FadeHelper.FadeIn(this.gameObject, this.FadeOutSpeed, cb, destroyTweenAlpha);
 	}
 }

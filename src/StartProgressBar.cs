@@ -52,7 +52,7 @@ public class StartProgressBar : ProgressBar {
         Dictionary<string, object> logicEvent = new Dictionary<string, object>();
         logicEvent["Type"] = "Action";
         logicEvent["Action"] = "Start";
-        logicEvent["Destination"] = "Gameplay";
+        logicEvent["Destination"] = sceneToLoad;
 
         AsyncRaiseLogicEvent(logicEvent);
     }

@@ -169,10 +169,10 @@ public class AudioAndCameraTests {
 	public void CalculateVerticiesOnClick () {
 		Text t = Counter(new Vector3(640, 360, 0), Vector3.zero, Vector3.right, Vector3.up);
 		Assert.Equal("Total: 3Visible: 3", t.Content);
-		t.Content = "";
+		GameObject.Find("mesh").transform.localScale = Vector3.one * 100;
 		Host.Key(KeyCode.Space, true);
 		Host.Frame();
-		Assert.Equal("Total: 3Visible: 3", t.Content);
+		Assert.Equal("Total: 3Visible: 1", t.Content);
 	}
 
 	[Fact]

@@ -41,7 +41,7 @@ public class MenuTests {
 	}
 
 	// Logo to menu, wrapper turned, LamperLook chosen, start bar gazed at.
-	static void Play (bool check = false) {
+	static void Play (bool check = false, string scene = "Gameplay") {
 		TestWorld.Game("Logo");
 		Until("MainMenu");
 		Host.Frame();
@@ -58,14 +58,15 @@ public class MenuTests {
 			Assert.Equal(0, Fill("LamperOriginalCollider"));
 		}
 		Catch();
+		Object.FindObjectOfType<StartProgressBar>().sceneToLoad = scene;
 		Gaze("StartCollider");
-		Until("Gameplay");
+		Until(scene);
 	}
 
 	[Fact]
 	public void MainMenu () {
-		Play(true);
-		Assert.Equal("Gameplay", ended["Next"]);
+		Play(true, "Logo");
+		Assert.Equal("Logo", ended["Next"]);
 		Assert.Same(Res("Lampers/LamperLook"), ended["Character"]);
 		Assert.Same(Res("Cameras/LamperLookCamera"), ended["Camera"]);
 		Assert.True(Quaternion.Euler(0, 20, 0) == (Quaternion)ended["StartRotation"]);

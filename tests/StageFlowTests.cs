@@ -137,7 +137,7 @@ public class StageFlowTests {
 		AnalysisManager.ReportDesign(e);
 		e.Location = Vector3.one;
 		AnalysisManager.ReportDesign(e);
-		Assert.Equal(new float?[] { 2, null }, GA.Events.Select(p => p.Value));
+		Assert.Equal(new float?[] { 2, 2 }, GA.Events.Select(p => p.Value));
 		Assert.Contains("a:b| Value: 2", LogText());
 		Assert.Equal("", DL.DeLogger.content);
 	}

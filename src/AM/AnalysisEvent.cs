@@ -172,7 +172,7 @@ namespace AM
 
 		public static void ReportDesign(AnalysisEvent evnt)
 		{
-			if(!evnt.LocationAssigned && evnt.ValueAssigned)
+			if(evnt.ValueAssigned)
 				ReportDesign(evnt.EventName, evnt.Value);
 			else
 				ReportDesign(evnt.EventName);
