@@ -67,9 +67,9 @@ public class AudioManager : MonoBehaviour {
 		float sign = Mathf.Sign (to - from);
 		float delta = Mathf.Abs (to - from);
 
-		float thing = delta / (time * 100);
+		float step = delta / (time * 100);
 
-		for(float i = 0; i < delta; i += thing) {
+		for(float i = 0; i < delta; i += step) {
 			source.volume = from + sign * i;
 			yield return new WaitForSeconds(.01f);
 		}

@@ -24,12 +24,12 @@ public class DefaultLamper : Baselamper {
 
 	public override void MoveLamper () {
 		
-		Vector3 cameraHolderForward = GM.TunnelDirection;
+		Vector3 tunnelDirection = GM.TunnelDirection;
 		
 		float deltaTime = Time.deltaTime;
 		
 		// adjust vertical movements
-		LamperSteering = Vector3.ProjectOnPlane(this.CameraHolderTransform.forward, cameraHolderForward);
+		LamperSteering = Vector3.ProjectOnPlane(this.CameraHolderTransform.forward, tunnelDirection);
 		// Steering keeps only the part of the camera's facing that lies across the tunnel, so it
 		// never adds forward motion.
 		LamperSteering *= this.MaxVerticle * deltaTime;
@@ -43,7 +43,7 @@ public class DefaultLamper : Baselamper {
 		if (Physics.Raycast(this.LamperTransform.position, LamperSteering.normalized, out hit, LamperSteering.magnitude + this.WallAvoidanceDistance, layermask)) {
 			// force the lamper to stay beside the wall
 			
-			Vector3 normalOfWall = Vector3.ProjectOnPlane(hit.normal, cameraHolderForward);
+			Vector3 normalOfWall = Vector3.ProjectOnPlane(hit.normal, tunnelDirection);
 			
 			// Parks the lamper WallAvoidanceDistance short of the hit, then keeps only the
 			// steering that slides along the wall.
@@ -60,11 +60,11 @@ public class DefaultLamper : Baselamper {
 		MoveDistance = deltaTime * this.ForwardSpeed * GM.TunnelDirection;
 
 		// must detect if we touch the wall
-		if (Physics.Raycast(this.LamperTransform.position, cameraHolderForward, out hit, MoveDistance.magnitude + this.WallAvoidanceDistance, layermask) && hit.transform.tag != "Exit") {
-			Debug.DrawRay(LamperTransform.position, Vector3.ProjectOnPlane(cameraHolderForward, hit.normal), Color.magenta);
+		if (Physics.Raycast(this.LamperTransform.position, tunnelDirection, out hit, MoveDistance.magnitude + this.WallAvoidanceDistance, layermask) && hit.transform.tag != "Exit") {
+			Debug.DrawRay(LamperTransform.position, Vector3.ProjectOnPlane(tunnelDirection, hit.normal), Color.magenta);
 			
-			Vector3 normalMove = Vector3.ProjectOnPlane(cameraHolderForward, hit.normal).normalized;
-			float cosineTheta = Vector3.Project(normalMove, cameraHolderForward).magnitude;
+			Vector3 normalMove = Vector3.ProjectOnPlane(tunnelDirection, hit.normal).normalized;
+			float cosineTheta = Vector3.Project(normalMove, tunnelDirection).magnitude;
 			
 			// Stretches the step by 1/cos so forward progress is unchanged. With the surface at
 			// 60° to the tunnel, a 1-unit step becomes 2 units.
@@ -76,7 +76,7 @@ public class DefaultLamper : Baselamper {
 				MoveDistance = normalMove;
 			}
 			
-			LamperTransform.position = hit.point - cameraHolderForward.normalized * this.WallAvoidanceDistance;
+			LamperTransform.position = hit.point - tunnelDirection.normalized * this.WallAvoidanceDistance;
 		}
 		
 		// update the position of the lamper

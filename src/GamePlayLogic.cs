@@ -22,8 +22,8 @@ public class GamePlayLogic : Logic {
         GameManager.instance.startPosition = (int) spawnedPlayer.transform.position.z;
 
         //Spawn Camera with its start rotation
-        Quaternion startPosition = (Quaternion)terminationInfo["StartRotation"];
-        GameObject CameraWrapper = GameObject.Instantiate(camera, Vector3.zero, startPosition) as GameObject;
+        Quaternion startRotation = (Quaternion)terminationInfo["StartRotation"];
+        GameObject CameraWrapper = GameObject.Instantiate(camera, Vector3.zero, startRotation) as GameObject;
         GameObject spawnedCamera = CameraWrapper.ReturnFirstChild();
 
         GameManager.instance.DiveCamera = spawnedCamera;

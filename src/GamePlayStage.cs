@@ -28,12 +28,12 @@ public class GamePlayStage : Stage {
     }
 
     protected override void LogicEventHandler (Dictionary<string, object> info) {
-        string action = (string)info["Type"];
+        string type = (string)info["Type"];
         
-        switch (action) {
+        switch (type) {
         case "Action":
-            string actionValue = (string)info[action];
-                switch (actionValue) {
+            string action = (string)info[type];
+                switch (action) {
                     case "Start":
                         loadingScene = (string)info["Stage"];
                         destination = (string)info["Destination"];

@@ -15,12 +15,12 @@ public class LoadingStage : Stage {
     }
 
     protected override void LogicEventHandler (Dictionary<string, object> info) {
-        string action = (string)info["Type"];
+        string type = (string)info["Type"];
         
-        switch (action) {
+        switch (type) {
         case "Action":
-            string actionValue = (string)info[action];
-                switch (actionValue) {
+            string action = (string)info[type];
+                switch (action) {
                     case "Start":
                         terminationInfo = (Dictionary<string, object>)info["Info"];
                         Terminated ();

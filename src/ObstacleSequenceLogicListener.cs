@@ -200,7 +200,7 @@ public class ObstacleSequenceLogicListener : MonoBehaviour
     private GameObject[][] GetWrapperObstacleFromPool(ObstacleSequence sequence)
     {
         //there's a known count of prefabs inside of the wrapper prefabs array.
-        var targetOdata = new GameObject[sequence.DesignObstaclePrefabs.Length][];
+        var targetWrapperObstacle = new GameObject[sequence.DesignObstaclePrefabs.Length][];
         //for each prefab inside of that array we are going to extract a another array of prefabs
         for (int i = 0; i < sequence.DesignObstaclePrefabs.Length; i++)
         {
@@ -233,10 +233,10 @@ public class ObstacleSequenceLogicListener : MonoBehaviour
                 answer[c].transform.rotation = GameObjectTransforms[c].localRotation;
             }
 
-            targetOdata[i] = answer;
+            targetWrapperObstacle[i] = answer;
         }
 
-        return targetOdata;
+        return targetWrapperObstacle;
     }
 
 

@@ -16,8 +16,8 @@ public class ScoreBoard : MonoBehaviour {
 		
 		// One line per score, ranked from 1, e.g. "1) 120\n2) 80\n". Needs a TextMesh on this
 		// object.
-		foreach (int i in scores) {
-			scoreString += rankDisplayVal + ") " + i + '\n';
+		foreach (int score in scores) {
+			scoreString += rankDisplayVal + ") " + score + '\n';
 			rankDisplayVal++;
 		}
 		

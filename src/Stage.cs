@@ -32,7 +32,7 @@ public abstract class Stage : MonoBehaviour {
 		this.Logic.Launch();
 	}
 	
-	protected abstract void LogicEventHandler (Dictionary<string, object> type);
+	protected abstract void LogicEventHandler (Dictionary<string, object> info);
 
 	public virtual void Terminated () {
 		// With no listeners, termination goes nowhere.
