@@ -42,9 +42,7 @@ public class AudioManager : MonoBehaviour {
 	}
 
 	public void SwitchSongs(AudioClip clip, float volume = 0.5f) {
-		int timeSample = 0;
-
-		timeSample = clip1.audio.timeSamples;
+		int timeSample = clip1.audio.timeSamples;
 
 		clip2.audio.clip = clip1.audio.clip;
 		clip1.audio.clip = clip;

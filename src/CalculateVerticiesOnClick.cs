@@ -46,9 +46,7 @@ public class CalculateVerticiesOnClick : MonoBehaviour {
 		int RenderedVerticiesCount = InitialVerticiesCount;
 
 		foreach(GameObject CurrentGameObject in GameObjects) {
-			int CurrentLayer = CurrentGameObject.layer;
-
-			if(CurrentLayer == 0) {
+			if(CurrentGameObject.layer == 0) {
 				MeshFilter CurrentMeshFilter = CurrentGameObject.GetComponent<MeshFilter>();
 
 				VerticiesCount += GetVerticiesCount(CurrentMeshFilter);
@@ -70,10 +68,9 @@ public class CalculateVerticiesOnClick : MonoBehaviour {
 		if (filter == null) 
 			return 0;
 		
-		int VerticiesCount = 0;
-		Mesh SharedMesh = filter.mesh;
+		int VerticiesCount = InitialVerticiesCount;
 		
-		foreach(Vector3 Vertex in SharedMesh.vertices) {
+		foreach(Vector3 Vertex in filter.mesh.vertices) {
 			Vector3 VertexPosition = camera.WorldToViewportPoint (filter.transform.TransformPoint (Vertex));
 			
 			if (VertexPosition.x > 1.0f || VertexPosition.x < 0.0f || 
@@ -97,8 +94,7 @@ public class CalculateVerticiesOnClick : MonoBehaviour {
 		if (filter == null) 
 			return 0;
 
-		Mesh SharedMesh = filter.mesh;
-		return SharedMesh.vertices.Length;
+		return filter.mesh.vertices.Length;
 
 	}
 

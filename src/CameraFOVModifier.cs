@@ -11,9 +11,7 @@ public class CameraFOVModifier : MonoBehaviour {
 
 	private Vector3 ProjectionPlaneCenter {
 		get {
-			Vector3 center = transform.forward * ProjectionPlaneDistance;
-
-			return center;
+			return transform.forward * ProjectionPlaneDistance;
 		}
 	}
 

@@ -45,7 +45,7 @@ public class FollowPosition : MonoBehaviour
 
 		// Needs objects tagged "MainCamera" and "LamperTarget". If either is missing, the lookup
 		// yields null and Start throws.
-		MainCamera = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<FollowCamera>() as FollowCamera;
+		MainCamera = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<FollowCamera>();
 		// try and find player and get transform
 		followObject = (GameObject.FindGameObjectWithTag("LamperTarget")).transform;
 		

@@ -8,8 +8,7 @@ public class Indestructible : MonoBehaviour {
 	void Start ()
 	{
 		DontDestroyOnLoad (this);
-		bool duplicateOrNot = targets.Add (name);
-		if (duplicateOrNot == false) {
+		if (targets.Add (name) == false) {
 			Destroy(gameObject);
 		}
 	}

@@ -19,8 +19,6 @@ public static class NonUniformScaleFix
 	/// </summary>
 	public static void FixScale(GameObject gobj,bool fixRenderMesh,bool fixPhysicsMesh)
 	{
-		bool answer=true;
-
 		Transform gobjTransform=gobj.transform;
 		MeshFilter meshFilter=gobj.GetComponent<MeshFilter>();
 		MeshCollider meshCollider=gobj.GetComponent<MeshCollider>();
@@ -55,8 +53,8 @@ public static class NonUniformScaleFix
 		Vector3[] colliderVerticesOldTransform=null;
 
 		// A part is fixed only if it exists and its flag is true.
-		bool shouldFixMesh= (mesh!=null && fixRenderMesh==answer);
-		bool shouldFixCollider= (sharedMeshCloneForScalingFix!=null && fixPhysicsMesh==answer);
+		bool shouldFixMesh= (mesh!=null && fixRenderMesh);
+		bool shouldFixCollider= (sharedMeshCloneForScalingFix!=null && fixPhysicsMesh);
 
 		//get the points
 		if(shouldFixMesh)

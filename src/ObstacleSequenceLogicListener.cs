@@ -78,8 +78,7 @@ public class ObstacleSequenceLogicListener : MonoBehaviour
     /// <returns>Pool Objects</returns>
     private List<GameObject> ExtractPoolObjectsFromObstaclePrefab(GameObject ObstaclePrefab)
     {
-        List<GameObject> PoolObjects = ChildcareHelper.ReturnFirstLevelOfChildren(ObstaclePrefab);
-        return PoolObjects;
+        return ChildcareHelper.ReturnFirstLevelOfChildren(ObstaclePrefab);
     }
 
 
@@ -125,8 +124,7 @@ public class ObstacleSequenceLogicListener : MonoBehaviour
         var answerObjects = new GameObject[poolObjectNames.Length];
         for (int i = 0; i < poolObjectNames.Length; i++)
         {
-            GameObject targetPoolObject = ExtractPoolObjectFromPool(poolObjectNames[i]);
-            answerObjects[i] = targetPoolObject;
+            answerObjects[i] = ExtractPoolObjectFromPool(poolObjectNames[i]);
         }
 
         return answerObjects;
@@ -248,8 +246,6 @@ public class ObstacleSequenceLogicListener : MonoBehaviour
     {
         // The integer Range excludes its maximum, so the index runs from 0 to Length-1 and every
         // sequence is equally likely. Difficulty plays no part here.
-        var targetRandomIndex = Random.Range(0, sequences.Length);
-        var targetSequence = sequences[targetRandomIndex];
-        return targetSequence;
+        return sequences[Random.Range(0, sequences.Length)];
     }
 }

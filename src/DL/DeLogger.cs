@@ -245,9 +245,7 @@ namespace DL
 			if (item == null)
 				return false;
 			
-			bool success = sensorList.Add (new DeLoggerListItem (item, allow));
-			
-			return success;
+			return sensorList.Add (new DeLoggerListItem (item, allow));
 		}
 		
 		public static bool AddSeparationLogList(ICollection<string> list)
@@ -269,9 +267,7 @@ namespace DL
 			if (item == null)
 				return false;
 			
-			bool success = separationLogList.Add (new DeLoggerListItem (item));
-			
-			return success;
+			return separationLogList.Add (new DeLoggerListItem (item));
 		}
 		
 		private struct DeLoggerListItem: IEqualityComparer<DeLoggerListItem>
