@@ -85,7 +85,7 @@ public class HighScoreScroll : LogicListener {
         }
         if (animator != null)
         {
-            animator.SetBool ("open", true);
+            animator.SetBool (triggerName, true);
         }
         FadeText = false;
 		while (Vector3.Distance (transform.position, MoveToOffset) > 0.1f) {
@@ -110,7 +110,7 @@ public class HighScoreScroll : LogicListener {
 
 	IEnumerator Roll ()
 	{
-        animator.SetBool("open", false);
+        animator.SetBool(triggerName, false);
         FadeText = true;
         foreach (TextMesh tMesh in text)
         {
