@@ -165,12 +165,12 @@ public class ObstacleSequenceLogicListener : MonoBehaviour
         {
             // The flag stops a second coroutine from starting while one is still draining the
             // queue.
-            StartCoroutine(ActiveObjects());
+            StartCoroutine(ActivateObjects());
         }
         return targetWrapperObstacle;
     }
 
-    private IEnumerator ActiveObjects()
+    private IEnumerator ActivateObjects()
     {
         // StartCoroutine runs up to the first yield at once, so the flag is already set when
         // StartCoroutine returns.
